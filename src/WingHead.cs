@@ -13,6 +13,7 @@ public class WingHead : MonoBehaviour {
         if (UserData.Instance().GetBestCollectedItems() < 25) {
             gameObject.SetActive(false);
         }
+        AddPowerUp();
     }
 
     //Update is called once per frame
