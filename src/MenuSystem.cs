@@ -113,7 +113,7 @@ public class MenuSystem : MonoBehaviour {
 				break;
 		}
 		
-		// Difficulty is stored before the wait, so it is set before Level00 loads.
+		// Difficulty is saved before the wait, so Level00's UserData loads it.
 		yield return new WaitForSeconds(0.5f);
 		
 		Application.LoadLevel("Level00");

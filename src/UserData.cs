@@ -109,6 +109,7 @@ public class UserData : MonoBehaviour {
 
     public void SetDifficultyLevel(int difficulty) {
         difficultyLevel = difficulty;
+        PlayerPrefs.SetInt("DifficultyLevel", difficultyLevel);
     }
 
     public void IncreaseNumberOfLivesLeft(int lives = 1) {
