@@ -107,7 +107,7 @@ namespace UnityEngine {
 
 		/// <summary>Calls a script's method of that name, if it has one, printing what it throws.</summary>
 		internal static object Call(MonoBehaviour b, string name, object arg = null) {
-			MethodInfo m = b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method(b, name);
 			if (m == null) return null;
 			try {
 				return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
@@ -117,12 +117,16 @@ namespace UnityEngine {
 			}
 		}
 
+		static MethodInfo Method(MonoBehaviour b, string name) {
+			return b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		/// <summary>Sends a message to each script of an active object; false when none has the method.</summary>
 		internal static bool Send(GameObject g, string name, object arg) {
 			bool received = false;
 			if (g.destroyed || !g.activeInHierarchy) return false;
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
-				if (b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) {
+				if (Method(b, name) != null) {
 					received = true;
 					Call(b, name, arg);
 				}
