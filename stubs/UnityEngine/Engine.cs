@@ -139,7 +139,7 @@ namespace UnityEngine {
 
 		static void Resume(Routine r) {
 			routines.Remove(r);
-			if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) return;
+			if (!Live(r.owner)) return;
 			try {
 				if (!r.body.MoveNext()) return;
 			} catch (Exception e) {

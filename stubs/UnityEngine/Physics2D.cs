@@ -79,12 +79,13 @@ namespace UnityEngine {
 
 		internal static void Step(float dt) {
 			List<BoxCollider2D> colliders = Engine.Active<BoxCollider2D>();
+			Dictionary<BoxCollider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, c => Body(c));
 			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>()) {
 				body.velocity.y -= 9.81f * body.gravityScale * dt;
 				Vector3 p = body.transform.position;
 				body.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z);
-				foreach (BoxCollider2D c in colliders.Where(c => !c.isTrigger && Body(c) == body))
-					foreach (BoxCollider2D wall in colliders.Where(w => !w.isTrigger && Body(w) == null && !Ignored(c, w)))
+				foreach (BoxCollider2D c in colliders.Where(c => !c.isTrigger && bodies[c] == body))
+					foreach (BoxCollider2D wall in colliders.Where(w => !w.isTrigger && bodies[w] == null && !Ignored(c, w)))
 						PushOut(body, c, wall);
 			}
 
@@ -92,8 +93,7 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					BoxCollider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D bodyA = Body(a), bodyB = Body(b);
-					if (bodyA == bodyB || Ignored(a, b)) continue;
+					if (bodies[a] == bodies[b] || Ignored(a, b)) continue;
 					Vector2 aMin, aMax, bMin, bMax;
 					a.Box(out aMin, out aMax);
 					b.Box(out bMin, out bMax);
