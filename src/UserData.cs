@@ -78,8 +78,8 @@ public class UserData : MonoBehaviour {
 
         //Best items
         bestCollectedItems = PlayerPrefs.GetInt("BestCollectedItems");
-        //Best time
-        bestTimeTaken = PlayerPrefs.GetFloat("BestTimeTaken");
+        //Best time, kept for each level, so it is compared with runs that got as far
+        bestTimeTaken = PlayerPrefs.GetFloat("BestTimeTaken" + Application.loadedLevelName);
 
         //Lives Left
         numberOfLivesLeft = PlayerPrefs.GetInt("LivesLeft");
@@ -124,10 +124,10 @@ public class UserData : MonoBehaviour {
     //Saving game data
     public void SaveCurrentGameData() {
         //Save the time taken 
-        timeTaken = (timeTaken + Time.timeSinceLevelLoad);
+        float totalTimeTaken = (timeTaken + Time.timeSinceLevelLoad);
         // Time accumulates across levels. For example, 30 s already saved plus 45 s in this level
-        // stores 75.
-        PlayerPrefs.SetFloat("TimeTaken", timeTaken);
+        // stores 75; a second save in the same level counts the level's time once.
+        PlayerPrefs.SetFloat("TimeTaken", totalTimeTaken);
 
         //Save the collected items
         PlayerPrefs.SetInt("CollectedItems", collectedItems);
@@ -144,10 +144,10 @@ public class UserData : MonoBehaviour {
         }
 
         //Check for the best time (0 means no best time recorded yet)
-        if (bestTimeTaken <= 0f || bestTimeTaken > timeTaken) {
-            bestTimeTaken = timeTaken;
-            // A lower total time beats the stored best.
-            PlayerPrefs.SetFloat("BestTimeTaken", bestTimeTaken);
+        if (bestTimeTaken <= 0f || bestTimeTaken > totalTimeTaken) {
+            bestTimeTaken = totalTimeTaken;
+            // A lower total time to the end of this level beats the stored best.
+            PlayerPrefs.SetFloat("BestTimeTaken" + Application.loadedLevelName, bestTimeTaken);
         }
     }
 }

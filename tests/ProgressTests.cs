@@ -17,7 +17,7 @@ public class ProgressTests : GameTest {
 		PlayerPrefs.SetInt("CollectedItems", 7);
 		PlayerPrefs.SetFloat("TimeTaken", 30);
 		PlayerPrefs.SetInt("BestCollectedItems", 2);
-		PlayerPrefs.SetFloat("BestTimeTaken", 100);
+		PlayerPrefs.SetFloat("BestTimeTakenLevel00", 100);
 		PlayerPrefs.SetInt("LivesLeft", 2);
 		Start("Level00");
 		Play(1, "h");
@@ -26,15 +26,24 @@ public class ProgressTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("CollectedItems"));
 		Assert.Equal(1f, PlayerPrefs.GetFloat("TimeTaken"), 3);
 		Assert.Equal(2, PlayerPrefs.GetInt("BestCollectedItems"));
-		Assert.Equal(1f, PlayerPrefs.GetFloat("BestTimeTaken"), 3);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("BestTimeTakenLevel00"), 3);
 		Assert.Equal(2, PlayerPrefs.GetInt("LivesLeft"));
 
 		for (int i = 0; i < 6; i++) Play(1, i % 2 == 0 ? "h" : "");
 		Play(1, "s");
-		Assert.Equal(1f + 1.14f, PlayerPrefs.GetFloat("TimeTaken"), 3);
+		// A second save in the level counts its time once.
+		Assert.Equal(1.14f, PlayerPrefs.GetFloat("TimeTaken"), 3);
 		Assert.Equal(4, PlayerPrefs.GetInt("CollectedItems"));
 		Assert.Equal(4, PlayerPrefs.GetInt("BestCollectedItems"));
-		Assert.Equal(1f, PlayerPrefs.GetFloat("BestTimeTaken"), 3);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("BestTimeTakenLevel00"), 3);
+
+		// The next level's best is the run's total to its end, not the shorter time of Level00.
+		Start("Level01");
+		new GameObject("UserData").AddComponent<UserData>();
+		Play(49);
+		Play(1, "s");
+		Assert.Equal(2.14f, PlayerPrefs.GetFloat("TimeTaken"), 3);
+		Assert.Equal(2.14f, PlayerPrefs.GetFloat("BestTimeTakenLevel01"), 3);
 	}
 
 	[Fact]
