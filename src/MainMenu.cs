@@ -89,10 +89,12 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	IEnumerator FadeOut() {
+		// The item is taken when Jump is pressed, so a move during the fade does not change it.
+		int chosenItemIndex = menuItemIndex;
 		Instantiate(fadeOut);
 		yield return new WaitForSeconds(0.5f);
 		// Only index 0 starts the game; every other index quits.
-		switch (menuItemIndex) {
+		switch (chosenItemIndex) {
 			case 0:
 				Application.LoadLevel("Intro");
 				break;
