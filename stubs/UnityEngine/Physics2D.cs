@@ -44,12 +44,15 @@ namespace UnityEngine {
 		internal static HashSet<Tuple<BoxCollider2D, BoxCollider2D>> contacts = new HashSet<Tuple<BoxCollider2D, BoxCollider2D>>();
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) {
-			ignored.Add(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
+			ignored.Add(LayerPair(layer1, layer2));
+		}
+
+		static int LayerPair(int layer1, int layer2) {
+			return Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
 		}
 
 		static bool Ignored(Collider2D a, Collider2D b) {
-			int l1 = a.gameObject.layer, l2 = b.gameObject.layer;
-			return ignored.Contains(Math.Min(l1, l2) * 32 + Math.Max(l1, l2));
+			return ignored.Contains(LayerPair(a.gameObject.layer, b.gameObject.layer));
 		}
 
 		/// <summary>An active collider on the mask's layers whose box meets the rectangle, or null.</summary>
@@ -131,12 +134,13 @@ namespace UnityEngine {
 		static void Notify(BoxCollider2D a, BoxCollider2D b, string phase) {
 			bool trigger = a.isTrigger || b.isTrigger;
 			if (trigger && phase == "Exit") return;
+			string message = trigger ? "OnTriggerEnter2D" : "OnCollision" + phase + "2D";
 			foreach (var pair in new[] { Tuple.Create(a, b), Tuple.Create(b, a) }) {
 				Collider2D self = pair.Item1, other = pair.Item2;
 				object arg = trigger ? (object)other : new Collision2D { gameObject = other.gameObject };
 				Rigidbody2D body = Body(self);
-				Engine.Send(self.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollision" + phase + "2D", arg);
-				if (body != null && body.gameObject != self.gameObject) Engine.Send(body.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollision" + phase + "2D", arg);
+				Engine.Send(self.gameObject, message, arg);
+				if (body != null && body.gameObject != self.gameObject) Engine.Send(body.gameObject, message, arg);
 			}
 		}
 	}
