@@ -17,7 +17,7 @@ public class UserData : MonoBehaviour {
 
     void Awake() {
         // initialize the singleton instance as this
-        dirInstance = this;
+        instance = this;
         // Loading in Awake makes saved values such as the best item count ready before Start
         // methods query them.
         LoadCurrentGameData();
@@ -49,15 +49,15 @@ public class UserData : MonoBehaviour {
     }
 
     //Static Singleton Property
-    static UserData dirInstance;
+    static UserData instance;
 
     //Creates the Singleton Instance if it doesn't exist 
     public static UserData Instance() {
         // When no instance exists, AddComponent runs Awake on the new object at once, so data is
         // already loaded when it is returned.
-        if (dirInstance == null)
-            dirInstance = new GameObject("UserData").AddComponent<UserData>();
-        return dirInstance;
+        if (instance == null)
+            instance = new GameObject("UserData").AddComponent<UserData>();
+        return instance;
     }
 
     //Public Methods
@@ -124,7 +124,7 @@ public class UserData : MonoBehaviour {
     //Saving game data
     public void SaveCurrentGameData() {
         //Save the time taken 
-        float totalTimeTaken = (timeTaken + Time.timeSinceLevelLoad);
+        float totalTimeTaken = timeTaken + Time.timeSinceLevelLoad;
         // Time accumulates across levels. For example, 30 s already saved plus 45 s in this level
         // stores 75; a second save in the same level counts the level's time once.
         PlayerPrefs.SetFloat("TimeTaken", totalTimeTaken);
