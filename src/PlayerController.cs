@@ -291,7 +291,7 @@ public class PlayerController : MonoBehaviour {
 				theHead = transform.Find("HeadSocket/HeadButt");
 				// A HeadButt is used up on contact and also destroys the touched object.
 				if(theHead != null) {		
-					GameObject fartGibInstance = (GameObject)Instantiate(fartGib, theHead.transform.position,Quaternion.identity);
+					Instantiate(fartGib, theHead.transform.position,Quaternion.identity);
 					fartSource.Play();
 					Destroy(theHead.gameObject);
 					Destroy(other);
